@@ -1,0 +1,5 @@
+public enum ClientCommand : int
+{
+    All = 1,
+    Single = 2,
+}
