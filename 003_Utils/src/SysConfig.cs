@@ -1,4 +1,5 @@
 using System;
+using InfoScan.Utils;
 
 public class SysConfig
 {

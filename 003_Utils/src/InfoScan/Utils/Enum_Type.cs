@@ -12,7 +12,11 @@ namespace InfoScan.Utils
         Int = 2,
         Doublu = 3,
         Float = 4,
-        Long = 5
+        Long = 5,
+        /// <summary>
+        /// 公共字段 (ColConfig: 1-公共字段)
+        /// </summary>
+        Public = 1
     }
     #endregion
 
