@@ -20,9 +20,11 @@ namespace SocketClient
         object obj = new object();
         public FixedReceiveFilter Filter { get; set; }
 
+        private readonly System.Net.EndPoint endPoint;
+
         public Session(System.Net.EndPoint endPoint, User user)
-            : base(endPoint)
         {
+            this.endPoint = endPoint;
             User = user;
             InitManager();
 
@@ -57,9 +59,19 @@ namespace SocketClient
             //如果存在代理就把代理继续传过去
             if (base.Proxy != null)
                 base.Proxy = base.Proxy;
-            base.Connect();
+            base.Connect(endPoint);
         }
 
+
+        /// <summary>
+        /// 连接建立后开始登录
+        /// </summary>
+        protected override void OnConnected()
+        {
+            OnHandshaked();
+            base.OnConnected();
+            LoginManager.Login(this);
+        }
 
         public void OnHandshaked()
         {
@@ -75,7 +87,7 @@ namespace SocketClient
             }
             return true;
         }
-        public override void Send(byte[] data, int offset, int length)
+        public new void Send(byte[] data, int offset, int length)
         {
             if (!EnsureSocketOpen())
             {
@@ -175,7 +187,12 @@ namespace SocketClient
         /// 2.业务上的处理包括了ProcessXXXPacket,消息发送器等等工作
         /// </summary>
         /// <param name="buffer"></param>
-        public override int ProcessRequest(byte[] buffer, int offset, int length)
+        protected override void OnDataReceived(byte[] data, int offset, int length)
+        {
+            ProcessRequest(data, offset, length);
+        }
+
+        public int ProcessRequest(byte[] buffer, int offset, int length)
         {
             while (true)
             {

@@ -1,4 +1,3 @@
-using SocketClient.Net;
 using SocketClient.Event;
 using SocketClient.Packet;
 using SocketClient.Packet.In;

@@ -7,7 +7,7 @@ namespace SocketClient.Event
     /// 任务事件参数 Task Event Arguments
     /// </summary>
     /// <typeparam name="Task"></typeparam>
-    public class TaskEventArgs<Task> : EventArgs where Task : BaseTask
+    public class TaskEventArgs<Task> : EventArgs where Task : SocketTask.BasicTask
     {
         public TaskEventArgs(Task task)
         {

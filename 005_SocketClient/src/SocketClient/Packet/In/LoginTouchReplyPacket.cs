@@ -5,12 +5,12 @@ namespace SocketClient.Packet.In
     public class LoginTouchReplyPacket : BasicInPacket
     {
         public LoginTouchReplyPacket(uint seq, byte[] body, User user)
-            : base(Command.LoginTouchReply, seq, body, user)
+            : base(Command.LoginTouch, seq, body, user)
         {
         }
 
         public LoginTouchReplyPacket(uint sender, uint receiver, uint seq, byte[] body, User user)
-            : base(sender, receiver, Command.LoginTouchReply, seq, body, user)
+            : base(sender, receiver, Command.LoginTouch, seq, body, user)
         {
         }
 

@@ -1,4 +1,5 @@
 using System;
+using InfoScan.Utils;
 using System.Text;
 
 namespace SocketClient.Packet.In

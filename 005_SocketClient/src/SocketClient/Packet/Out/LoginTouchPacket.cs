@@ -44,6 +44,7 @@ namespace SocketClient.Packet.Out
 
         private void GetRequestBody(ByteBuffer buf)
         {
+            PutString(User.Username, buf);
             buf.Put(GlobalConfig.FixedTouch);
         }
 

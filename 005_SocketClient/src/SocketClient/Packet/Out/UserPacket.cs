@@ -1,3 +1,5 @@
+using System.Collections.Generic;
+
 namespace SocketClient.Packet.Out
 {
     public class UserPacket : BasicOutPacket
@@ -17,11 +19,26 @@ namespace SocketClient.Packet.Out
 
         public UserCommand UserCommand { get; set; }
 
+        /// <summary>
+        /// 服务端的应答：用户列表
+        /// </summary>
+        public List<User> Users { get; set; }
+
         protected override byte[] PutBody()
         {
             ByteBuffer buf = new ByteBuffer();
             // The body is a single command byte, encrypted with the session key.
             buf.Put((byte)UserCommand);
+            if (Users != null)
+            {
+                buf.PutInt(Users.Count);
+                foreach (User u in Users)
+                {
+                    buf.PutInt(u.Userid);
+                    PutString(u.Username, buf);
+                    buf.Put((byte)u.UserStatus);
+                }
+            }
 
             return buf.ToByteArray();
         }

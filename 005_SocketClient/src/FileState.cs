@@ -1,0 +1,5 @@
+public enum FileState : byte
+{
+    UnExists = 0,
+    Exists = 1,
+}

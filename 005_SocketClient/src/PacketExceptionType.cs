@@ -1,0 +1,5 @@
+public enum PacketExceptionType : byte
+{
+    Encrypt = 0,
+    Decrypt = 1,
+}

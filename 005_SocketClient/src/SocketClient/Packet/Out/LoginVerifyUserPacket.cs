@@ -1,0 +1,92 @@
+using InfoScan.Utils;
+
+namespace SocketClient.Packet.Out
+{
+    /// <summary>
+    /// 客户端：发送用户证明包（密码加密）；服务端：回复证明结果和证明令牌、密钥
+    /// </summary>
+    public class LoginVerifyUserPacket : BasicOutPacket
+    {
+        public LoginVerifyUserPacket(User user)
+            : base(Command.LoginVerifyUser, true, user)
+        {
+        }
+
+        public LoginVerifyUserPacket(uint seq, User user)
+            : base(Command.LoginVerifyUser, seq, false, user)
+        {
+        }
+
+        /// <summary>
+        /// 服务端的证明结果
+        /// </summary>
+        public VerifyUser VerifyUser { get; set; }
+
+        protected override byte[] PutBody()
+        {
+            var buf = new ByteBuffer();
+            buf.Put((byte)PacketType);
+            switch (PacketType)
+            {
+                case PacketType.Request:
+                    GetRequestBody(buf);
+                    break;
+                case PacketType.Response:
+                    GetResponseBody(buf);
+                    break;
+            }
+            return buf.ToByteArray();
+        }
+
+        private void GetRequestBody(ByteBuffer buf)
+        {
+            //  ServerRequestToken	[length][binary]
+            buf.PutInt(User.ServerRequestToken.Length);
+            buf.Put(User.ServerRequestToken);
+
+            //  password+usertype+date+ip[length][binary]，用密码包密钥加密
+            var pwd = new ByteBuffer();
+            byte[] name = SocketUtil.GetByteArray(User.Username);
+            pwd.PutInt(name.Length);
+            pwd.Put(name);
+            pwd.Put(User.PwdKey);
+            pwd.Put((byte)UserType.Default);
+            pwd.Put(User.LoginDate);
+            pwd.Put(User.LoginIp);
+            PutRandom(pwd);
+            PutRandom(pwd);
+            byte[] data = new Crypter().Encrypt(pwd.ToByteArray(), User.GetPwdDecryptKey());
+            buf.PutInt(data.Length);
+            buf.Put(data);
+
+            //  ClientRequestToken	[length][binary]
+            PutRandom(buf);
+        }
+
+        private static void PutRandom(ByteBuffer buf)
+        {
+            byte[] data = new byte[16];
+            SocketUtil.Random.NextBytes(data);
+            buf.PutInt(data.Length);
+            buf.Put(data);
+        }
+
+        private void GetResponseBody(ByteBuffer buf)
+        {
+            buf.Put((byte)VerifyUser);
+            if (VerifyUser != VerifyUser.Normal)
+            {
+                return;
+            }
+            buf.PutInt(User.ServerVerifyUserToken.Length);
+            buf.Put(User.ServerVerifyUserToken);
+            buf.Put(User.LoginDate);
+            buf.PutInt(User.ServerVerifyUserToken2.Length);
+            buf.Put(User.ServerVerifyUserToken2);
+            buf.PutInt(User.ServerVerifyUserToken3.Length);
+            buf.Put(User.ServerVerifyUserToken3);
+            buf.Put(User.ServerVerifyUserKey);
+            buf.Put(User.ServerVerifyUserKey2);
+        }
+    }
+}

@@ -1,0 +1,6 @@
+public enum TaskCommand : byte
+{
+    Instruction = 1,
+    Callback = 2,
+    Progress = 3,
+}

@@ -1,0 +1,4 @@
+public enum TextCommand : byte
+{
+    Char = 1,
+}

@@ -1,0 +1,6 @@
+public enum UserCommand : byte
+{
+    UserList = 1,
+    UserInfo = 2,
+    UserStatus = 3,
+}

@@ -1,0 +1,5 @@
+public enum UserStatus : byte
+{
+    Offline = 0,
+    Online = 1,
+}

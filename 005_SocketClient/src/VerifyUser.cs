@@ -1,0 +1,6 @@
+public enum VerifyUser : byte
+{
+    Normal = 0,
+    NewNameUser = 1,
+    BanUser = 2,
+}

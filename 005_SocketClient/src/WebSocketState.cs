@@ -1,0 +1,6 @@
+public enum WebSocketState : int
+{
+    None = 0,
+    Connecting = 1,
+    Open = 2,
+}
