@@ -5,6 +5,7 @@ using System.Net;
 using System.Threading;
 using SocketClient;
 using SocketClient.Cmd;
+using User = SocketClient.User;
 using SocketClient.Event;
 using SocketClient.Filter;
 using SocketClient.Packet;

@@ -11,6 +11,7 @@ using System.Net.Sockets;
 using System.Threading;
 using SocketClient;
 using SocketClient.Cmd;
+using User = SocketClient.User;
 using SocketClient.Filter;
 using SocketClient.Packet;
 using SocketClient.Packet.In;

@@ -77,6 +77,7 @@ namespace SocketClient.Manager
 
             byte[] textData = SocketUtil.GetByteArray(text);
             ByteBuffer buf = new ByteBuffer();
+            buf.PutUShort((ushort)MessageType.Text);
             buf.Put((byte)TextCommand.Char);
             buf.PutInt(textData.Length);
             buf.Put(textData);

@@ -24,7 +24,7 @@ namespace SocketClient.Manager
         public void LoadUserInfo(Session session)
         {
             var upp = new UserPacket(session.User);
-            upp.UserCommand = UserCommand.UserList;
+            upp.UserCommand = UserCommand.UserInfo;
             session.SendPacket(upp);
         }
         public event EventHandler<PacketEventArgs<UserReplyPacket>> ReceiveUserListCompleted;
