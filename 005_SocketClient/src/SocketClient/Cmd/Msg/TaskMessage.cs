@@ -1,5 +1,8 @@
+using System;
+using System.Threading;
 using SocketClient.Event;
 using SocketClient.Packet.In;
+using SocketTask;
 
 namespace SocketClient.Cmd.Msg
 {
@@ -42,6 +45,9 @@ namespace SocketClient.Cmd.Msg
         {
             switch (TaskCommand)
             {
+                case TaskCommand.Instruction:
+                    ThreadPool.QueueUserWorkItem(state => RunInstruction());
+                    break;
                 case TaskCommand.Callback:
                     Session.MessageManager.OnReceiverTaskCallback(new MessageEventArgs<TaskMessage>(this));
                     break;
@@ -49,6 +55,29 @@ namespace SocketClient.Cmd.Msg
                     Session.MessageManager.OnReceiveTaskProgress(new MessageEventArgs<TaskMessage>(this));
                     break;
             }
+        }
+
+        /// <summary>
+        /// 按类名（belong）创建任务并运行，进度发回给下指令的用户，最后发完成或失败
+        /// </summary>
+        private void RunInstruction()
+        {
+            uint receiver = InPacket.Sender;
+            string id = Instruction.Id;
+            TaskStatus status = TaskStatus.Finished;
+            try
+            {
+                Type type = Type.GetType(Instruction.Belong, true);
+                BasicTask task = (BasicTask)Activator.CreateInstance(type, id, Instruction.Paraments);
+                task.TaskProgressCallback += (sender, e) => Session.MessageManager.SendTaskProcessMessage(Session, receiver, e.TaskId, TaskStatus.Running, e.Progress);
+                task.SyncTask();
+            }
+            catch (Exception e)
+            {
+                Console.WriteLine("任务{0}失败: {1}", id, e.Message);
+                status = TaskStatus.Failed;
+            }
+            Session.MessageManager.SendTaskProcessMessage(Session, receiver, id, status, status == TaskStatus.Finished ? 100 : 0);
         }
     }
 }
