@@ -182,16 +182,19 @@ namespace SocketClient
         }
 
         /// <summary>
-        /// 使用断包Filter
-        /// 1.使用输入的业务上的包处理，返回处理数据,供AsyncTcpSession回调使用
-        /// 2.业务上的处理包括了ProcessXXXPacket,消息发送器等等工作
+        /// 收到的数据交给ProcessRequest
         /// </summary>
-        /// <param name="buffer"></param>
         protected override void OnDataReceived(byte[] data, int offset, int length)
         {
             ProcessRequest(data, offset, length);
         }
 
+        /// <summary>
+        /// 使用断包Filter
+        /// 1.使用输入的业务上的包处理，返回处理数据,供AsyncTcpSession回调使用
+        /// 2.业务上的处理包括了ProcessXXXPacket,消息发送器等等工作
+        /// </summary>
+        /// <param name="buffer"></param>
         public int ProcessRequest(byte[] buffer, int offset, int length)
         {
             while (true)
