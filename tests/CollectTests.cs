@@ -43,11 +43,17 @@ namespace InfoScan.Tests
             });
         }
 
+        /// <summary>
+        /// The contents of the result files of one marker, which are removed.
+        /// </summary>
         private static string[] Results(string marker)
         {
-            return Directory.Exists(ResultDir)
-                ? Directory.GetFiles(ResultDir, "*.txt").Select(File.ReadAllText).Where(t => t.Contains(" " + marker + " ")).OrderBy(t => t).ToArray()
-                : new string[0];
+            if (!Directory.Exists(ResultDir))
+                return new string[0];
+            var files = Directory.GetFiles(ResultDir, "*.txt").Where(f => File.ReadAllText(f).Contains(" " + marker + " ")).ToList();
+            string[] contents = files.Select(File.ReadAllText).OrderBy(t => t).ToArray();
+            files.ForEach(File.Delete);
+            return contents;
         }
 
         [Fact]

@@ -119,7 +119,7 @@ namespace InfoScan.Tests
             Assert.Equal(alice.User.Userid, info.Packet.Users.Single().Userid);
 
             StatusEventArgs result;
-            var status = Wait<PacketEventArgs<UserReplyPacket>>(h => alice.UserManager.ReceivUserStatusCompleted += h, () => SocketTests.Login(server, "carol", "pc", out result));
+            var status = Wait<PacketEventArgs<UserReplyPacket>>(h => alice.UserManager.ReceivUserStatusCompleted += (s, e) => { if (e.Packet.Users[0].Username == "carol") h(s, e); }, () => SocketTests.Login(server, "carol", "pc", out result));
             Assert.Equal("carol", status.Packet.Users.Single().Username);
             Assert.Equal(UserStatus.Online, status.Packet.Users.Single().UserStatus);
         }

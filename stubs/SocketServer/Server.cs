@@ -214,9 +214,9 @@ namespace SocketServer
                         user.Userid = ids[user.Username];
                         user.ServerSessionKey = RandomBytes();
                         user.UserStatus = UserStatus.Online;
-                        Reply(c, new LoginRequestSessionPacket(request.Sequence, user));
                         c.Logined = true;
                         SendStatus(c);
+                        Reply(c, new LoginRequestSessionPacket(request.Sequence, user));
                         break;
                     case Command.Message:
                         Relay(request, (MessageReplyPacket)packet);
