@@ -31,12 +31,12 @@ namespace SocketClient.Packet.In
             switch (this.PacketType)
             {
                 case PacketType.Request:
-                    ServerVerifyUserToken3 = buf.GetByteArray(buf.GetInt());
+                    ServerVerifyUserToken3 = GetBytes(buf);
                     LoginDate = buf.GetByteArray(8);
                     LoginIp = buf.GetByteArray(4);
-                    ServerVerifyTokenToken = buf.GetByteArray(buf.GetInt());
+                    ServerVerifyTokenToken = GetBytes(buf);
                     UserStatus = (UserStatus)buf.Get();
-                    ServerRequestToken = buf.GetByteArray(buf.GetInt());
+                    ServerRequestToken = GetBytes(buf);
                     break;
                 case PacketType.Response:
                     ServerSessionKey = buf.GetByteArray(16);

@@ -22,10 +22,10 @@ namespace SocketClient.Packet.In
             switch (this.PacketType)
             {
                 case PacketType.Request:
-                    this.ServerTouchToken = buf.GetByteArray(buf.GetInt());
+                    this.ServerTouchToken = GetBytes(buf);
                     break;
                 case PacketType.Response:
-                    this.ServerRequestToken = buf.GetByteArray(buf.GetInt());
+                    this.ServerRequestToken = GetBytes(buf);
                     break;
             }
         }

@@ -42,11 +42,11 @@ namespace SocketClient.Packet.In
 
         private void ParseRequest(ByteBuffer buf)
         {
-            ServerVerifyUserToken3 = buf.GetByteArray(buf.GetInt());
-            ServerRequestToken = buf.GetByteArray(buf.GetInt());
-            ServerVerifyUserToken = buf.GetByteArray(buf.GetInt());
+            ServerVerifyUserToken3 = GetBytes(buf);
+            ServerRequestToken = GetBytes(buf);
+            ServerVerifyUserToken = GetBytes(buf);
             LoginDate = buf.GetByteArray(8);
-            ServerVerifyUserToken2 = buf.GetByteArray(buf.GetInt());
+            ServerVerifyUserToken2 = GetBytes(buf);
         }
 
         private void ParseResponse(ByteBuffer buf)
@@ -54,12 +54,12 @@ namespace SocketClient.Packet.In
             ServerVerifyTokenKey = buf.GetByteArray(16);
             LoginDate = buf.GetByteArray(8);
             LoginIp = buf.GetByteArray(4);
-            ServerVerifyTokenToken = buf.GetByteArray(buf.GetInt());
+            ServerVerifyTokenToken = GetBytes(buf);
             ServerVerifyTokenKey2 = buf.GetByteArray(16);
-            ServerVerifyTokenToken2 = buf.GetByteArray(buf.GetInt());
+            ServerVerifyTokenToken2 = GetBytes(buf);
             ServerVerifyTokenKey3 = buf.GetByteArray(16);
             buf.GetByteArray(8);
-            ServerVerifyTokenToken3 = buf.GetByteArray(buf.GetInt());
+            ServerVerifyTokenToken3 = GetBytes(buf);
         }
     }
 }

@@ -23,13 +23,11 @@ namespace SocketClient.Packet.Out
             {
                 case PacketType.Request:
                     // TouchToken	[length][binary]	变长
-                    buf.PutInt(User.ServerTouchToken.Length);
-                    buf.Put(User.ServerTouchToken);
+                    PutBytes(User.ServerTouchToken, buf);
                     break;
                 case PacketType.Response:
                     // RequestToken	[length][binary]	变长
-                    buf.PutInt(User.ServerRequestToken.Length);
-                    buf.Put(User.ServerRequestToken);
+                    PutBytes(User.ServerRequestToken, buf);
                     break;
             }
             return buf.ToByteArray();

@@ -41,34 +41,28 @@ namespace SocketClient.Packet.Out
         private void GetRequestBody(ByteBuffer buf)
         {
             //  ServerRequestToken	[length][binary]
-            buf.PutInt(User.ServerRequestToken.Length);
-            buf.Put(User.ServerRequestToken);
+            PutBytes(User.ServerRequestToken, buf);
 
             //  password+usertype+date+ip[length][binary]，用密码包密钥加密
             var pwd = new ByteBuffer();
-            byte[] name = SocketUtil.GetByteArray(User.Username);
-            pwd.PutInt(name.Length);
-            pwd.Put(name);
+            PutString(User.Username, pwd);
             pwd.Put(User.PwdKey);
             pwd.Put((byte)UserType.Default);
             pwd.Put(User.LoginDate);
             pwd.Put(User.LoginIp);
-            PutRandom(pwd);
-            PutRandom(pwd);
-            byte[] data = new Crypter().Encrypt(pwd.ToByteArray(), User.GetPwdDecryptKey());
-            buf.PutInt(data.Length);
-            buf.Put(data);
+            PutBytes(RandomKey(), pwd);
+            PutBytes(RandomKey(), pwd);
+            PutBytes(new Crypter().Encrypt(pwd.ToByteArray(), User.GetPwdDecryptKey()), buf);
 
             //  ClientRequestToken	[length][binary]
-            PutRandom(buf);
+            PutBytes(RandomKey(), buf);
         }
 
-        private static void PutRandom(ByteBuffer buf)
+        private static byte[] RandomKey()
         {
             byte[] data = new byte[16];
             SocketUtil.Random.NextBytes(data);
-            buf.PutInt(data.Length);
-            buf.Put(data);
+            return data;
         }
 
         private void GetResponseBody(ByteBuffer buf)
@@ -78,13 +72,10 @@ namespace SocketClient.Packet.Out
             {
                 return;
             }
-            buf.PutInt(User.ServerVerifyUserToken.Length);
-            buf.Put(User.ServerVerifyUserToken);
+            PutBytes(User.ServerVerifyUserToken, buf);
             buf.Put(User.LoginDate);
-            buf.PutInt(User.ServerVerifyUserToken2.Length);
-            buf.Put(User.ServerVerifyUserToken2);
-            buf.PutInt(User.ServerVerifyUserToken3.Length);
-            buf.Put(User.ServerVerifyUserToken3);
+            PutBytes(User.ServerVerifyUserToken2, buf);
+            PutBytes(User.ServerVerifyUserToken3, buf);
             buf.Put(User.ServerVerifyUserKey);
             buf.Put(User.ServerVerifyUserKey2);
         }
