@@ -50,10 +50,10 @@ namespace InfoScan.Tests
         {
             if (!Directory.Exists(ResultDir))
                 return new string[0];
-            var files = Directory.GetFiles(ResultDir, "*.txt").Where(f => File.ReadAllText(f).Contains(" " + marker + " ")).ToList();
-            string[] contents = files.Select(File.ReadAllText).OrderBy(t => t).ToArray();
-            files.ForEach(File.Delete);
-            return contents;
+            var files = Directory.GetFiles(ResultDir, "*.txt").Select(f => new { Path = f, Text = File.ReadAllText(f) })
+                .Where(f => f.Text.Contains(" " + marker + " ")).ToList();
+            files.ForEach(f => File.Delete(f.Path));
+            return files.Select(f => f.Text).OrderBy(t => t).ToArray();
         }
 
         [Fact]
