@@ -33,7 +33,14 @@ namespace CollectClient
                     closed.Set();
                 }
             };
-            session.Closed += (sender, e) => closed.Set();
+            // 登录前的关闭由LoginCompleted报告失败
+            session.Closed += (sender, e) =>
+            {
+                if (session.LoginManager.IsLogined)
+                {
+                    closed.Set();
+                }
+            };
             session.Error += (sender, e) =>
             {
                 Console.WriteLine("连接错误: {0}", e.Exception.Message);
