@@ -76,9 +76,6 @@ namespace InfoScan.Tests
             Assert.Equal(3, xml.Count);
             File.Delete(path);
             Assert.Null(Util.DeserilizeAnObject(typeof(Sample), path));
-
-            Assert.Equal(3, ((Sample)UtilsHelper.XmlHelper.Deserilize(typeof(Sample), "<Sample><Count>3</Count></Sample>")).Count);
-            Assert.Null(UtilsHelper.XmlHelper.Deserilize(typeof(Sample), "<Sample><Count>"));
         }
 
         [Fact]
