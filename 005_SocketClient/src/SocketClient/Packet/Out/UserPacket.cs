@@ -27,7 +27,7 @@ namespace SocketClient.Packet.Out
         protected override byte[] PutBody()
         {
             ByteBuffer buf = new ByteBuffer();
-            // The body is a single command byte, encrypted with the session key.
+            // The body is a command byte, then for the server's reply the user list; encrypted with the session key.
             buf.Put((byte)UserCommand);
             if (Users != null)
             {
