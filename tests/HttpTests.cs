@@ -42,6 +42,9 @@ namespace InfoScan.Tests
                 Assert.Equal("POST|http://r/|text/plain|sid=abc||x=1&y=2", post);
 
                 Assert.Equal("POST|" + server.Url + "c|application/x-www-form-urlencoded|sid=abc||z", http.GetHtml(server.Url + "c", Encoding.UTF8.GetBytes("z"), true));
+
+                // A GET carries its data in the query string; the referer is the url it asked for.
+                Assert.StartsWith("GET|" + server.Url + "d?x=1|", http.GetHtml(server.Url + "d", "x=1", false));
             }
         }
 

@@ -36,6 +36,7 @@ namespace InfoScan.Tests
             Assert.Equal("", Util.HtmlFilter(null));
             Assert.Equal("<a href=\"x\">&</a> ", Util.HtmlReplace("&lt;a href=&quot;x&quot;&gt;&amp;&lt;/a&gt;&nbsp;"));
             Assert.Equal("中文x", Util.HtmlDecode("\\u4e2d\\u6587x"));
+            Assert.Equal("a中u", Util.HtmlDecode("a\\u4e2du"));
         }
 
         [Fact]
@@ -74,6 +75,9 @@ namespace InfoScan.Tests
             Util.SerilizeAnObject(sample, path);
             var xml = (Sample)Util.DeserilizeAnObject(typeof(Sample), path);
             Assert.Equal(3, xml.Count);
+            // A failed save throws and leaves the saved file as it was.
+            Assert.ThrowsAny<Exception>(() => Util.SerilizeAnObject(new Dictionary<string, int>(), path));
+            Assert.Equal(3, ((Sample)Util.DeserilizeAnObject(typeof(Sample), path)).Count);
             File.Delete(path);
             Assert.Null(Util.DeserilizeAnObject(typeof(Sample), path));
         }
@@ -89,6 +93,12 @@ namespace InfoScan.Tests
             Assert.Equal(2.5f, Util.ConvertFloat("2.5"));
             Assert.Equal(0L, Util.ConvertLong(""));
             Assert.Equal(0, Util.IntConvert(null));
+        }
+
+        [Fact]
+        public void Hash2ReadsEveryCharacter()
+        {
+            Assert.NotEqual(HashCode.Hash2("abcd"), HashCode.Hash2("abce"));
         }
 
         [Fact]
@@ -111,7 +121,9 @@ namespace InfoScan.Tests
                 byte[] file = Util.ImageToByte(path);
                 Image img = Util.StreamToImage(new MemoryStream(file));
                 Assert.Equal(40, img.Width);
-                Assert.NotEmpty(Util.ImageToByte(img, ImageFormat.Png));
+                byte[] png = Util.ImageToByte(img, ImageFormat.Png);
+                Assert.Equal("IEND", System.Text.Encoding.ASCII.GetString(png, png.Length - 8, 4));
+                Assert.Equal(40, img.Width);
                 Image cut = Util.CutImage(path, 10, 10, "W");
                 Assert.Equal(new Size(10, 5), cut.Size);
                 Assert.Null(Util.StreamToImage(new MemoryStream(new byte[] { 1, 2 })));
@@ -142,6 +154,15 @@ namespace InfoScan.Tests
             Assert.Equal("hi there", m.Groups["message"].Value);
             Assert.Equal("2012-03-04", GeneralUtil.dateRegex.Match(" 2012-03-04").Value);
             Assert.Equal("bob", GeneralUtil.authorRegex.Match("作者：bob").Groups["author"].Value);
+
+            // The thread patterns cut a page into one match per entry.
+            string listboxes = "<div class=\"listbox\" id=\"1\">a</div>\n<div class=\"listbox\" id=\"2\">b</div>";
+            Assert.Equal(2, TianyaRegex.threadRegex.Matches(listboxes).Count);
+            Assert.Equal(2, WangyiRegex.threadRegex.Matches(listboxes).Count);
+            Assert.Equal(3, SogouRegex.threadRegex.Matches("<div class=\"rb\">a<div class=\"rb\">b<div class=\"rb\">c<!-- z -->").Count);
+            Assert.Equal(new[] { "<tr>a</tr>", "<tr>b</tr>" }, XinhuaRegex.threadRegex.Matches("<tr>a</tr> <tr>b</tr> <tr>c</tr>").Cast<Match>().Select(x => x.Value));
+            Match reply = SohuMicroRegex.replyRegex.Match("<div id=\"rp_1\">one<div id=\"rp_2\">two<p class=\"page\">");
+            Assert.Equal("1:one", reply.Groups["docid"].Value + ":" + reply.Groups["value"].Value);
         }
 
         [Fact]

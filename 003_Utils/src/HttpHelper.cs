@@ -127,14 +127,20 @@ public class HttpHelper
         {
             return GetHtml(url, cookieContainer);
         }
+        if (!isPost)
+        {
+            return GetHtml(AppendQuery(url, postData), cookieContainer);
+        }
 
+        HttpWebRequest hwr = null;
+        HttpWebResponse wr = null;
         try
         {
             // The body is encoded with the system default code page, not with the Encoding
             // property. The Encoding property only decodes the response.
             byte[] postBytes = Encoding.Default.GetBytes(postData);
 
-            HttpWebRequest hwr = (HttpWebRequest)WebRequest.Create(url);
+            hwr = (HttpWebRequest)WebRequest.Create(url);
             hwr.CookieContainer = cookieContainer;
             hwr.ContentType = contentType;
             hwr.Referer = url;
@@ -159,7 +165,7 @@ public class HttpHelper
             sw.Write(postBytes, 0, postBytes.Length);
             sw.Close();
 
-            HttpWebResponse wr = (HttpWebResponse)hwr.GetResponse();
+            wr = (HttpWebResponse)hwr.GetResponse();
             Stream sr = wr.GetResponseStream();
             StreamReader reader = new StreamReader(sr, encoding_);
             string html = reader.ReadToEnd();
@@ -180,24 +186,32 @@ public class HttpHelper
         }
         catch
         {
+            if (hwr != null) hwr.Abort();
+            if (wr != null) wr.Close();
             return String.Empty;
         }
     }
 
     public string GetHtml(string url, byte[] postData, bool isPost, CookieContainer cookieContainer)
     {
-        // Only null falls back to GET. An empty array still goes through the body path with
-        // ContentLength 0.
+        // Only null falls back to a plain GET. A POST with an empty array still goes through the
+        // body path with ContentLength 0.
         if (postData == null)
         {
             return GetHtml(url, cookieContainer);
         }
+        if (!isPost)
+        {
+            return GetHtml(AppendQuery(url, Encoding.Default.GetString(postData)), cookieContainer);
+        }
 
+        HttpWebRequest hwr = null;
+        HttpWebResponse wr = null;
         try
         {
             byte[] postBytes = postData;
 
-            HttpWebRequest hwr = (HttpWebRequest)WebRequest.Create(url);
+            hwr = (HttpWebRequest)WebRequest.Create(url);
             hwr.CookieContainer = cookieContainer;
             hwr.ContentType = contentType;
             hwr.Referer = url;
@@ -216,7 +230,7 @@ public class HttpHelper
             sw.Write(postBytes, 0, postBytes.Length);
             sw.Close();
 
-            HttpWebResponse wr = (HttpWebResponse)hwr.GetResponse();
+            wr = (HttpWebResponse)hwr.GetResponse();
             Stream sr = wr.GetResponseStream();
             StreamReader reader = new StreamReader(sr, encoding_);
             string html = reader.ReadToEnd();
@@ -238,6 +252,8 @@ public class HttpHelper
         }
         catch
         {
+            if (hwr != null) hwr.Abort();
+            if (wr != null) wr.Close();
             return String.Empty;
         }
     }
@@ -248,12 +264,18 @@ public class HttpHelper
         {
             return GetHtml(url, cookieContainer);
         }
+        if (!isPost)
+        {
+            return GetHtml(AppendQuery(url, postData), referer, cookieContainer);
+        }
 
+        HttpWebRequest hwr = null;
+        HttpWebResponse wr = null;
         try
         {
             byte[] postBytes = Encoding.Default.GetBytes(postData);
 
-            HttpWebRequest hwr = (HttpWebRequest)WebRequest.Create(url);
+            hwr = (HttpWebRequest)WebRequest.Create(url);
             hwr.CookieContainer = cookieContainer;
             hwr.ContentType = contentType;
             hwr.Referer = referer;
@@ -272,7 +294,7 @@ public class HttpHelper
             sw.Write(postBytes, 0, postBytes.Length);
             sw.Close();
 
-            HttpWebResponse wr = (HttpWebResponse)hwr.GetResponse();
+            wr = (HttpWebResponse)hwr.GetResponse();
             Stream sr = wr.GetResponseStream();
             StreamReader reader = new StreamReader(sr, encoding_);
             string html = reader.ReadToEnd();
@@ -292,6 +314,8 @@ public class HttpHelper
         }
         catch
         {
+            if (hwr != null) hwr.Abort();
+            if (wr != null) wr.Close();
             return String.Empty;
         }
     }
@@ -302,12 +326,18 @@ public class HttpHelper
         {
             return GetHtmlByContentType(url, ctype, cookieContainer);
         }
+        if (!isPost)
+        {
+            return GetHtmlByContentType(AppendQuery(url, postData), ctype, cookieContainer);
+        }
 
+        HttpWebRequest hwr = null;
+        HttpWebResponse wr = null;
         try
         {
             byte[] postBytes = Encoding.Default.GetBytes(postData);
 
-            HttpWebRequest hwr = (HttpWebRequest)WebRequest.Create(url);
+            hwr = (HttpWebRequest)WebRequest.Create(url);
             hwr.CookieContainer = cookieContainer;
             // An empty ctype falls back to the contentType field.
             hwr.ContentType = String.IsNullOrEmpty(ctype) ? contentType : ctype;
@@ -327,7 +357,7 @@ public class HttpHelper
             sw.Write(postBytes, 0, postBytes.Length);
             sw.Close();
 
-            HttpWebResponse wr = (HttpWebResponse)hwr.GetResponse();
+            wr = (HttpWebResponse)hwr.GetResponse();
             Stream sr = wr.GetResponseStream();
             StreamReader reader = new StreamReader(sr, encoding_);
             string html = reader.ReadToEnd();
@@ -347,6 +377,8 @@ public class HttpHelper
         }
         catch
         {
+            if (hwr != null) hwr.Abort();
+            if (wr != null) wr.Close();
             return String.Empty;
         }
     }
@@ -357,9 +389,11 @@ public class HttpHelper
     /// </summary>
     public string GetHtml(string url, CookieContainer cookieContainer)
     {
+        HttpWebRequest hwr = null;
+        HttpWebResponse wr = null;
         try
         {
-            HttpWebRequest hwr = (HttpWebRequest)WebRequest.Create(url);
+            hwr = (HttpWebRequest)WebRequest.Create(url);
             hwr.CookieContainer = cookieContainer;
             hwr.ContentType = contentType;
             hwr.Referer = url;
@@ -370,7 +404,7 @@ public class HttpHelper
             hwr.ReadWriteTimeout = ReadTimeOut;
             hwr.KeepAlive = false;
 
-            HttpWebResponse wr = (HttpWebResponse)hwr.GetResponse();
+            wr = (HttpWebResponse)hwr.GetResponse();
             Stream sr = wr.GetResponseStream();
             StreamReader reader = new StreamReader(sr, encoding_);
             string html = reader.ReadToEnd();
@@ -397,14 +431,18 @@ public class HttpHelper
         }
         catch
         {
+            if (hwr != null) hwr.Abort();
+            if (wr != null) wr.Close();
             return String.Empty;
         }
     }
     public string GetHtmlByContentType(string url, string ctype, CookieContainer cookieContainer)
     {
+        HttpWebRequest hwr = null;
+        HttpWebResponse wr = null;
         try
         {
-            HttpWebRequest hwr = (HttpWebRequest)WebRequest.Create(url);
+            hwr = (HttpWebRequest)WebRequest.Create(url);
             hwr.CookieContainer = cookieContainer;
             hwr.ContentType = String.IsNullOrEmpty(ctype) ? contentType : ctype;
             hwr.Referer = url;
@@ -415,7 +453,7 @@ public class HttpHelper
             hwr.ReadWriteTimeout = ReadTimeOut;
             hwr.KeepAlive = false;
 
-            HttpWebResponse wr = (HttpWebResponse)hwr.GetResponse();
+            wr = (HttpWebResponse)hwr.GetResponse();
             Stream sr = wr.GetResponseStream();
             StreamReader reader = new StreamReader(sr, encoding_);
             string html = reader.ReadToEnd();
@@ -439,14 +477,18 @@ public class HttpHelper
         }
         catch
         {
+            if (hwr != null) hwr.Abort();
+            if (wr != null) wr.Close();
             return String.Empty;
         }
     }
     public string GetHtml(string url, string referer, CookieContainer cookieContainer)
     {
+        HttpWebRequest hwr = null;
+        HttpWebResponse wr = null;
         try
         {
-            HttpWebRequest hwr = (HttpWebRequest)WebRequest.Create(url);
+            hwr = (HttpWebRequest)WebRequest.Create(url);
             hwr.CookieContainer = cookieContainer;
             hwr.ContentType = contentType;
             hwr.Referer = referer;
@@ -457,7 +499,7 @@ public class HttpHelper
             hwr.ReadWriteTimeout = ReadTimeOut;
             hwr.KeepAlive = false;
 
-            HttpWebResponse wr = (HttpWebResponse)hwr.GetResponse();
+            wr = (HttpWebResponse)hwr.GetResponse();
             Stream sr = wr.GetResponseStream();
             StreamReader reader = new StreamReader(sr, encoding_);
             string html = reader.ReadToEnd();
@@ -481,6 +523,8 @@ public class HttpHelper
         }
         catch
         {
+            if (hwr != null) hwr.Abort();
+            if (wr != null) wr.Close();
             return String.Empty;
         }
     }
@@ -578,18 +622,24 @@ public class HttpHelper
 
     public Stream GetStream(string url, string postData, bool isPost, CookieContainer cookieContainer)
     {
-        // Only null falls back to GET. An empty string sends a zero-length body with the chosen
-        // method.
+        // Only null falls back to a plain GET. A POST with an empty string sends a zero-length
+        // body.
         if (postData == null)
         {
             return GetStream(url, cookieContainer);
         }
+        if (!isPost)
+        {
+            return GetStream(AppendQuery(url, postData), cookieContainer);
+        }
 
+        HttpWebRequest hwr = null;
+        HttpWebResponse wr = null;
         try
         {
             byte[] postBytes = Encoding.Default.GetBytes(postData);
 
-            HttpWebRequest hwr = (HttpWebRequest)WebRequest.Create(url);
+            hwr = (HttpWebRequest)WebRequest.Create(url);
             hwr.CookieContainer = cookieContainer;
             hwr.ContentType = contentType;
             hwr.Referer = url;
@@ -608,7 +658,7 @@ public class HttpHelper
             sw.Write(postBytes, 0, postBytes.Length);
             sw.Close();
 
-            HttpWebResponse wr = (HttpWebResponse)hwr.GetResponse();
+            wr = (HttpWebResponse)hwr.GetResponse();
             Stream sr = wr.GetResponseStream();
 
             if (wr.Cookies != null && wr.Cookies.Count > 0)
@@ -627,6 +677,8 @@ public class HttpHelper
         }
         catch
         {
+            if (hwr != null) hwr.Abort();
+            if (wr != null) wr.Close();
             return null;
         }
     }
@@ -636,12 +688,18 @@ public class HttpHelper
         {
             return GetStream(url, cookieContainer);
         }
+        if (!isPost)
+        {
+            return GetStream(AppendQuery(url, postData), referer, cookieContainer);
+        }
 
+        HttpWebRequest hwr = null;
+        HttpWebResponse wr = null;
         try
         {
             byte[] postBytes = Encoding.Default.GetBytes(postData);
 
-            HttpWebRequest hwr = (HttpWebRequest)WebRequest.Create(url);
+            hwr = (HttpWebRequest)WebRequest.Create(url);
             hwr.CookieContainer = cookieContainer;
             hwr.ContentType = contentType;
             hwr.Referer = referer;
@@ -660,7 +718,7 @@ public class HttpHelper
             sw.Write(postBytes, 0, postBytes.Length);
             sw.Close();
 
-            HttpWebResponse wr = (HttpWebResponse)hwr.GetResponse();
+            wr = (HttpWebResponse)hwr.GetResponse();
             Stream sr = wr.GetResponseStream();
 
             if (wr.Cookies != null && wr.Cookies.Count > 0)
@@ -679,8 +737,19 @@ public class HttpHelper
         }
         catch
         {
+            if (hwr != null) hwr.Abort();
+            if (wr != null) wr.Close();
             return null;
         }
+    }
+
+    /// <summary>
+    /// A GET has no body, so the data of a body overload called with isPost false goes into the
+    /// query string.
+    /// </summary>
+    private static string AppendQuery(string url, string data)
+    {
+        return url + (url.Contains("?") ? "&" : "?") + data;
     }
 
     /// <summary>

@@ -39,7 +39,6 @@ namespace InfoScan.Utils
                 {
                     hash ^= ~((hash << 11) ^ intCharArr[i] ^ (hash >> 5));
                 }
-                strLength--;
             }
             return hash & 0x7FFFFFFF;
         }

@@ -15,9 +15,9 @@ namespace InfoScan.Utils
         public static void InitProperty()
         {
             resultRegex = new Regex(@"<div class=""results"">[\s\S]+</div>");
-            // A result has no closing tag of its own, so the match ends where the next "rb" div
-            // begins, or at the <!-- z --> marker after the last one.
-            threadRegex = new Regex(@"<div class=""rb[^""]*?""[^""]*?>[\s\S]*?(?:<div class=""rb[^""]*?""[^""]*?>|<!-- z -->)");
+            // A result has no closing tag of its own, so the match ends just before the next "rb"
+            // div, or before the <!-- z --> marker after the last one.
+            threadRegex = new Regex(@"<div class=""rb[^""]*?""[^""]*?>[\s\S]*?(?=<div class=""rb[^""]*?""[^""]*?>|<!-- z -->)");
             subjectRegex = new Regex(@"<h3[^>]*?>(?<subject>[\s\S]+?)</h3>");
             urlRegex = new Regex(@"<a[^>]*?href=[""'][^""']*?[""'][^>]*?>");
             // With no named group, the whole cite element is the match.

@@ -21,7 +21,7 @@ namespace InfoScan.Utils
             // Each post ends where the next post or the page paragraph starts. A final post with
             // neither after it is not matched.
             sendRegex = new Regex("<div id=\"(?<docid>\\d+?)_con\"[^>]*?>(?<value>[\\s\\S]+?)(?=(<div id=\"\\d+?_con\"[^>]*?>|<p class=\"page\">))");
-            replyRegex = new Regex("<div[^>]*?id=\"rp.(?<docid>\\d+)\"[^>]*?>(?<value>[\\s\\S]+?)(?=<div[^>]*?id=\"rp.(?<docid>\\d+)\"[^>]*?>(?<value>[\\s\\S]+?)|<p class=\"page\">)");
+            replyRegex = new Regex("<div[^>]*?id=\"rp.(?<docid>\\d+)\"[^>]*?>(?<value>[\\s\\S]+?)(?=<div[^>]*?id=\"rp.\\d+\"[^>]*?>|<p class=\"page\">)");
             replyDocRegex = new Regex("reportRp.+?msgid:'(?<parentdocid>\\d+?)',rpid:'(?<docid>\\d+?)',replyTo:'(?<userid>\\d+?)',replyName:'(?<username>[^']+?)'.+?;");
             replyDateRegex = new Regex("<b class=\"tm\">[(](?<date>[^<]+?)[)]</b>");
             sourceRegex = new Regex("<b class=\"from\">通过(?<source>[\\s\\S]+?)</b>");

@@ -16,7 +16,7 @@ namespace InfoScan.Utils
         {
             resultRegex = new Regex(@"<div class=""searchlist"">[\s\S]+</div>");
             // Each result must be a "listbox" div with an all-digit id.
-            threadRegex = new Regex(@"<div class=""listbox"" id=""\d+"">[\s\S]+?</div>>");
+            threadRegex = new Regex(@"<div class=""listbox"" id=""\d+"">[\s\S]+?</div>");
             subjectRegex = new Regex(@"<h3[^>]*?>(?<subject>[\s\S]+?)</h3>");
             urlRegex = new Regex(@"<a[^>]*?href=[""'][^""']*?[""'][^>]*?>");
             // These two paragraph patterns have no named groups, so callers get the whole element.

@@ -21,14 +21,19 @@ namespace InfoScan.Utils
 {
     public class Util
     {
+        /// <summary>
+        /// One generator for every call: new ones made close together share a seed and repeat.
+        /// </summary>
+        private static readonly Random random = new Random();
+
         public static T RandomObject<T>(List<T> list)
         {
             if (list == null || list.Count <= 0)
             {
                 return default(T);
             }
-            Random r = new Random();
-            int index = r.Next(list.Count);
+            int index;
+            lock (random) index = random.Next(list.Count);
             return list[index];
         }
         /// <summary>
@@ -36,15 +41,17 @@ namespace InfoScan.Utils
         /// </summary>
         public static void SerilizeAnObject(object obj, string path)
         {
-            FileStream stream = new FileStream(path, FileMode.Create);
+            MemoryStream stream = new MemoryStream();
             try
             {
                 XmlSerializer ser = new XmlSerializer(obj.GetType());
                 ser.Serialize(stream, obj);
+                File.WriteAllBytes(path, stream.ToArray());
             }
             catch (Exception e)
             {
                 Console.WriteLine("SerilizeAnObject Exception: {0}",e.Message);
+                throw;
             }
             finally
             {
@@ -252,7 +259,7 @@ namespace InfoScan.Utils
             {
                 return string.Empty;
             }
-            Regex reg = new Regex("http://[\\s\\S]+?/");
+            Regex reg = new Regex("https?://[\\s\\S]+?/");
             Match match = reg.Match(url);
             return match.Value;
         }
@@ -333,7 +340,7 @@ namespace InfoScan.Utils
             }
             finally
             {
-                if (stream != null)
+                if (stream != null && img == null)
                     stream.Close();
             }
             return img;
@@ -348,8 +355,7 @@ namespace InfoScan.Utils
         /// </summary>
         public static int GetRandomNum(int minNum, int maxNum)
         {
-            Random rm = new Random();
-            return rm.Next(minNum, maxNum);
+            lock (random) return random.Next(minNum, maxNum);
         }
 
         /// <summary>
@@ -367,7 +373,7 @@ namespace InfoScan.Utils
         public static string GetTime()
         {
             long marktime = 621355968000000000;
-            return ((DateTime.Now.Ticks - marktime) / 10000).ToString();
+            return ((DateTime.UtcNow.Ticks - marktime) / 10000).ToString();
         }
 
         #endregion
@@ -486,7 +492,7 @@ namespace InfoScan.Utils
             {
                 return bytes;
             }
-            using (FileStream fs = new FileStream(path, FileMode.Open, FileAccess.ReadWrite))
+            using (FileStream fs = new FileStream(path, FileMode.Open, FileAccess.Read))
             {
                 bytes = new byte[fs.Length];
                 fs.Read(bytes, 0, bytes.Length);
@@ -506,7 +512,7 @@ namespace InfoScan.Utils
             {
                 bmp.Save(ms, imageFormat);
                 ms.Seek(0, SeekOrigin.Begin);
-                bytes = ms.GetBuffer();
+                bytes = ms.ToArray();
             }
             catch
             { 
@@ -516,10 +522,6 @@ namespace InfoScan.Utils
                 if (bmp != null)
                 {
                     bmp.Dispose();
-                }
-                if (image!=null)
-                {
-                    image.Dispose();
                 }
                 if (ms!=null)
                 {
@@ -693,8 +695,8 @@ namespace InfoScan.Utils
             StringBuilder sb = new StringBuilder();
             if (!string.IsNullOrEmpty(str))
             {
-                string value = str.Replace(@"\", "");
-                string[] list = value.Split(new char[] { 'u' });
+                string[] list = str.Split(new string[] { @"\u" }, StringSplitOptions.None);
+                sb.Append(list[0]);
                 try
                 {
                     for (int i = 1; i < list.Length; i++)
@@ -709,7 +711,7 @@ namespace InfoScan.Utils
                             }
                             else
                             {
-                                sb.Append(list[i]);
+                                sb.Append(tempvalue);
                             }
                             sb.Append(list[i].Substring(4));
                         }
@@ -823,7 +825,7 @@ namespace InfoScan.Utils
             }
             foreach (WaitHandle item in waits)
             {
-                (item as AutoResetEvent).WaitOne();
+                item.WaitOne();
             }
         }
 
@@ -849,7 +851,7 @@ namespace InfoScan.Utils
         /// </summary>
         public static string ReplaceConfig(string data)
         {
-            data = data.Replace("[dateall]", DateTime.Now.ToString("yyyyMMddhhmmss"));
+            data = data.Replace("[dateall]", DateTime.Now.ToString("yyyyMMddHHmmss"));
             data = data.Replace("[ date ]", DateTime.Now.ToString("yyyy MM dd"));
             data = data.Replace("[/date/]", DateTime.Now.ToString("yyyy/MM/dd"));
             data = data.Replace("[-date-]", DateTime.Now.ToString("yyyy-MM-dd"));

@@ -16,7 +16,7 @@ namespace InfoScan.Utils
         {
             resultRegex = new Regex(@"<div class=""searchlist"">[\s\S]+</div>");
             // Apart from the date pattern, these are the same as TianyaRegex.
-            threadRegex = new Regex(@"<div class=""listbox"" id=""\d+"">[\s\S]+?</div>>");
+            threadRegex = new Regex(@"<div class=""listbox"" id=""\d+"">[\s\S]+?</div>");
             subjectRegex = new Regex(@"<h3[^>]*?>(?<subject>[\s\S]+?)</h3>");
             urlRegex = new Regex(@"<a[^>]*?href=[""'][^""']*?[""'][^>]*?>");
             authorRegex = new Regex(@"<p class=""related"">[\s\S]+?</p>");

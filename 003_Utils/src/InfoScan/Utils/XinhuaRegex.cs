@@ -16,7 +16,7 @@ namespace InfoScan.Utils
         {
             resultRegex = new Regex(@"<table align=""center"" width=""880px"">[\s\S]+</table>");
             // The lookahead demands that another <tr> follows the closing tag.
-            threadRegex = new Regex(@"<tr>[\s\S]+</tr>(?=[\s\r\n\t]*<tr>)");
+            threadRegex = new Regex(@"<tr>[\s\S]+?</tr>(?=[\s\r\n\t]*<tr>)");
             // The subject and author cells are told apart only by their width attribute.
             subjectRegex = new Regex(@"<td width=""614"">[\s\S]+?</td>");
             urlRegex = new Regex(@"<a[^>]*?href=[""'][^""']*?[""'][^>]*?>");
