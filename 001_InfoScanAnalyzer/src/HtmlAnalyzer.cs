@@ -45,8 +45,10 @@ namespace InfoScan.Analyzer
                 rr = new Regex(config.ResultRegex);
                 tr = new Regex(config.ThreadRegex);
             }
-            catch 
-            {}
+            catch (System.Exception e)
+            {
+                throw new AnalyzerException { ExceptionType = ExceptionType.SetParam, InnerException = e };
+            }
            
             // Only the first match of the result pattern is searched, so entries outside that area
             // are skipped.
@@ -125,10 +127,11 @@ namespace InfoScan.Analyzer
                 ColMessage.ColType = ColType.Public;
                 Page.ColList.Add(ColMessage);
             }
-            catch 
-            { }
-            // If a field fails, the page still comes back with the columns added before the
-            // failure.
+            catch (System.Exception e)
+            {
+                // A field that fails is reported, not returned as a page with columns missing.
+                throw new AnalyzerException { ExceptionType = ExceptionType.DocumentJson, InnerException = e };
+            }
             return Page;
         }
     }
