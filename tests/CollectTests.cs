@@ -68,7 +68,7 @@ namespace InfoScan.Tests
                 task.SyncTask();
 
                 Assert.Equal(new[] { "page m1 k1 1", "page m1 k1 2", "page m1 k2 1" }, Results("m1"));
-                Assert.Equal(new[] { 25, 50, 50 }, progress);
+                Assert.Equal(new[] { 25, 50, 75 }, progress);
                 Assert.Empty(posts);
 
                 var last = new List<int>();
@@ -115,7 +115,7 @@ namespace InfoScan.Tests
                     Assert.True(ended.WaitOne(15000));
                 }
                 Assert.Equal(3, Results("m5").Length);
-                Assert.Equal(new[] { 25, 50, 50, 100 }, progress.Select(p => p.Progress));
+                Assert.Equal(new[] { 25, 50, 75, 100 }, progress.Select(p => p.Progress));
                 Assert.Equal(TaskStatus.Finished, progress.Last().Status);
                 Assert.All(progress, p => Assert.Equal("job-1", p.Id));
 

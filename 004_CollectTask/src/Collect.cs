@@ -52,10 +52,10 @@ namespace CollectTask
             // A fresh GUID names each file, so pages never overwrite one another and no
             // page-to-file mapping is kept.
             SaveResult(Guid.NewGuid() + ".txt", e.HtmlEntity.Content);
-            // Progress is the within-section fraction times the section fraction, e.g. 5/10 pages
-            // in section 2 of 4 gives 0.5 * 0.5 = 0.25, reported as 25. A zero TotalProgress or
-            // SectionTotal yields NaN or infinity, not an exception.
-            double progress = ((((double)e.HtmlEntity.CurrentProgress / (double)e.HtmlEntity.TotalProgress)) * (((double)e.HtmlEntity.SectionIndex / (double)e.HtmlEntity.SectionTotal)));
+            // Progress counts the finished sections plus the fraction of the current one, e.g. 5/10
+            // pages in section 2 of 4 gives (1 + 0.5) / 4 = 0.375, reported as 38. A zero
+            // TotalProgress or SectionTotal yields NaN or infinity, not an exception.
+            double progress = (((double)(e.HtmlEntity.SectionIndex - 1) + (double)e.HtmlEntity.CurrentProgress / (double)e.HtmlEntity.TotalProgress) / (double)e.HtmlEntity.SectionTotal);
             // Rounds to a whole percentage; casting NaN to int gives an unspecified value rather
             // than throwing.
             int tempProgress = (int)Math.Round(progress * 100);
@@ -119,6 +119,8 @@ namespace CollectTask
                 }
             }
             catch {
+                // A collector that cannot be made fails the task instead of ending it silently.
+                throw;
             }
             return tempCollect;
         }
