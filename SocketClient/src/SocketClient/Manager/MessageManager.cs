@@ -338,7 +338,7 @@ namespace SocketClient.Manager
             file.FileData = new ArraySegmentList<byte>();
             file.Index = 0;
             file.FileSize = SocketUtil.GetFileSize(file.FilePath);
-            file.Total = Convert.ToInt32((file.FileSize- 1) / 10240 + 1);
+            file.Total = Convert.ToInt32((file.FileSize- 1) / FileEntity.BlockSize + 1);
             return file;
         }
 
@@ -355,7 +355,7 @@ namespace SocketClient.Manager
             file.FileData = new ArraySegmentList<byte>();
             file.Index = 0;
             file.FileSize = SocketUtil.GetFileSize(file.FilePath);
-            file.Total = Convert.ToInt32((file.FileSize - 1) / 10240 + 1);
+            file.Total = Convert.ToInt32((file.FileSize - 1) / FileEntity.BlockSize + 1);
             return file;
         }
 

@@ -13,12 +13,12 @@ namespace SocketClient.Packet.In
 
 
         public LoginVerifyUserReplyPacket( uint seq, byte[] body, User user)
-            : base((Command)0x12, seq, body, user)
+            : base(Command.LoginVerifyUser, seq, body, user)
         {
 
         }
         public LoginVerifyUserReplyPacket(uint sender, uint receiver, uint seq, byte[] body, User user)
-            : base(sender, receiver, (Command)0x12, seq, body, user)
+            : base(sender, receiver, Command.LoginVerifyUser, seq, body, user)
         {
 
         }

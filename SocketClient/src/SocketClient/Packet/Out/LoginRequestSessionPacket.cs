@@ -6,7 +6,7 @@ namespace SocketClient.Packet.Out
     public class LoginRequestSessionPacket : BasicOutPacket
     {
         public LoginRequestSessionPacket(User user)
-            : base((Command)0x15, true,  user)
+            : base(Command.LoginRequestSessionKey, true,  user)
         {
 
             
@@ -14,7 +14,7 @@ namespace SocketClient.Packet.Out
 
 
         public LoginRequestSessionPacket(  uint seq, User user )
-              : base((Command)0x15, seq, false, user)
+              : base(Command.LoginRequestSessionKey, seq, false, user)
           {
 
            

@@ -8,14 +8,14 @@ namespace SocketClient.Packet.Out
     {
 
         public LoginTouchPacket( User user)
-            : base((Command)0x10, true, user)
+            : base(Command.LoginTouch, true, user)
         {
 
         }
 
 
           public LoginTouchPacket(  uint seq, User user)
-              : base((Command)0x10, seq, false, user)
+              : base(Command.LoginTouch, seq, false, user)
           {
 
           }

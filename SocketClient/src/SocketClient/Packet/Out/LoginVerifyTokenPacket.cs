@@ -6,7 +6,7 @@ namespace SocketClient.Packet.Out
     public class LoginVerifyTokenPacket : BasicOutPacket
     {
         public LoginVerifyTokenPacket(User user)
-            : base((Command)0x13, true, user)
+            : base(Command.LoginVerifyToken, true, user)
         {
 
 
@@ -14,7 +14,7 @@ namespace SocketClient.Packet.Out
 
 
         public LoginVerifyTokenPacket(uint seq, User user)
-              : base((Command)0x13, seq, false, user)
+              : base(Command.LoginVerifyToken, seq, false, user)
         {
 
         }
