@@ -55,7 +55,7 @@ namespace CollectTask
             // Progress counts the finished sections plus the fraction of the current one, e.g. 5/10
             // pages in section 2 of 4 gives (1 + 0.5) / 4 = 0.375, reported as 38. A zero
             // TotalProgress or SectionTotal yields NaN or infinity, not an exception.
-            double progress = (((double)(e.HtmlEntity.SectionIndex - 1) + (double)e.HtmlEntity.CurrentProgress / (double)e.HtmlEntity.TotalProgress) / (double)e.HtmlEntity.SectionTotal);
+            double progress = (e.HtmlEntity.SectionIndex - 1 + (double)e.HtmlEntity.CurrentProgress / e.HtmlEntity.TotalProgress) / e.HtmlEntity.SectionTotal;
             // Rounds to a whole percentage; casting NaN to int gives an unspecified value rather
             // than throwing.
             int tempProgress = (int)Math.Round(progress * 100);

@@ -174,7 +174,7 @@ public class HttpHelper
                 // SetCookie is replaced, not added to, on each response that carries Set-Cookie,
                 // and always starts with ",". A response without the header leaves the previous
                 // value in place.
-                SetCookie = "," + GetSetCookie(wr.Headers["Set-Cookie"].ToString());
+                SetCookie = "," + GetSetCookie(wr.Headers["Set-Cookie"]);
             }
             reader.Close();
             sr.Close();
@@ -236,7 +236,7 @@ public class HttpHelper
             string html = reader.ReadToEnd();
             if (wr.Headers["Set-Cookie"] != null)
             {
-                SetCookie = "," + GetSetCookie(wr.Headers["Set-Cookie"].ToString());
+                SetCookie = "," + GetSetCookie(wr.Headers["Set-Cookie"]);
             }
             // ResponseInfo holds the final address after any redirects. It keeps its old value if
             // a call fails.
@@ -300,7 +300,7 @@ public class HttpHelper
             string html = reader.ReadToEnd();
             if (wr.Headers["Set-Cookie"] != null)
             {
-                SetCookie = "," + GetSetCookie(wr.Headers["Set-Cookie"].ToString());
+                SetCookie = "," + GetSetCookie(wr.Headers["Set-Cookie"]);
             }
             if (wr.ResponseUri != null)
             {
@@ -363,7 +363,7 @@ public class HttpHelper
             string html = reader.ReadToEnd();
             if (wr.Headers["Set-Cookie"] != null)
             {
-                SetCookie = "," + GetSetCookie(wr.Headers["Set-Cookie"].ToString());
+                SetCookie = "," + GetSetCookie(wr.Headers["Set-Cookie"]);
             }
             if (wr.ResponseUri != null)
             {
@@ -417,7 +417,7 @@ public class HttpHelper
             }
             if (wr.Headers["Set-Cookie"] != null)
             {
-                SetCookie = "," + GetSetCookie(wr.Headers["Set-Cookie"].ToString());
+                SetCookie = "," + GetSetCookie(wr.Headers["Set-Cookie"]);
             }
             if (wr.ResponseUri != null)
             {
@@ -463,7 +463,7 @@ public class HttpHelper
             }
             if (wr.Headers["Set-Cookie"] != null)
             {
-                SetCookie = "," + GetSetCookie(wr.Headers["Set-Cookie"].ToString());
+                SetCookie = "," + GetSetCookie(wr.Headers["Set-Cookie"]);
             }
             if (wr.ResponseUri != null)
             {
@@ -509,7 +509,7 @@ public class HttpHelper
             }
             if (wr.Headers["Set-Cookie"] != null)
             {
-                SetCookie = "," + GetSetCookie(wr.Headers["Set-Cookie"].ToString());
+                SetCookie = "," + GetSetCookie(wr.Headers["Set-Cookie"]);
             }
             if (wr.ResponseUri != null)
             {
@@ -562,7 +562,7 @@ public class HttpHelper
             }
             if (wr.Headers["Set-Cookie"] != null)
             {
-                SetCookie = "," + GetSetCookie(wr.Headers["Set-Cookie"].ToString());
+                SetCookie = "," + GetSetCookie(wr.Headers["Set-Cookie"]);
             }
             if (wr.ResponseUri != null)
             {
@@ -604,7 +604,7 @@ public class HttpHelper
             }
             if (wr.Headers["Set-Cookie"] != null)
             {
-                SetCookie = "," + GetSetCookie(wr.Headers["Set-Cookie"].ToString());
+                SetCookie = "," + GetSetCookie(wr.Headers["Set-Cookie"]);
             }
             if (wr.ResponseUri != null)
             {
@@ -667,7 +667,7 @@ public class HttpHelper
             }
             if (wr.Headers["Set-Cookie"] != null)
             {
-                SetCookie = "," + GetSetCookie(wr.Headers["Set-Cookie"].ToString());
+                SetCookie = "," + GetSetCookie(wr.Headers["Set-Cookie"]);
             }
             if (wr.ResponseUri != null)
             {
@@ -727,7 +727,7 @@ public class HttpHelper
             }
             if (wr.Headers["Set-Cookie"] != null)
             {
-                SetCookie = "," + GetSetCookie(wr.Headers["Set-Cookie"].ToString());
+                SetCookie = "," + GetSetCookie(wr.Headers["Set-Cookie"]);
             }
             if (wr.ResponseUri != null)
             {
@@ -815,7 +815,7 @@ public class HttpHelper
             {
                 continue;
             }
-            value.Append(m.Value.ToString());
+            value.Append(m.Value);
             value.Append(",");//间隔
         }
         // Trimming removes the separator left after the last pair, and any leading one, so the
@@ -825,7 +825,6 @@ public class HttpHelper
 
     private int GetDynamicDelay()
     {
-        int changeALotTimeNow = 0;
-        return changeALotTimeNow;
+        return 0;
     }
 }

@@ -17,7 +17,6 @@ namespace SocketClient
 
         public WebSocketState State { get; private set; } = WebSocketState.None;
 
-        object obj = new object();
         public FixedReceiveFilter Filter { get; set; }
 
         private readonly System.Net.EndPoint endPoint;
@@ -150,7 +149,7 @@ namespace SocketClient
                 //执行command
                 if (request != null)
                 {
-                    BaseCommand cmdMsg = GetCommandHelper("SocketClient", string.Format("SocketClient.Cmd.{0}", request.Command.ToString()));
+                    BaseCommand cmdMsg = GetCommandHelper("SocketClient", string.Format("SocketClient.Cmd.{0}", request.Command));
                     if (cmdMsg != null)
                     {
                         cmdMsg.ExecuteCommand(this, request);
@@ -206,7 +205,7 @@ namespace SocketClient
                 //进行callback执行
                 if (request != null)
                 {
-                    BaseCommand cmdMsg = GetCommandHelper("SocketClient", string.Format("SocketClient.Cmd.{0}", request.Command.ToString()));
+                    BaseCommand cmdMsg = GetCommandHelper("SocketClient", string.Format("SocketClient.Cmd.{0}", request.Command));
                     if (cmdMsg != null)
                     {
                         cmdMsg.ExecuteCommand(this, request);
@@ -255,7 +254,7 @@ namespace SocketClient
             }
             lock (this)
             {
-                uint seq = (uint)packet.Sequence;
+                uint seq = packet.Sequence;
                 if(ReceivedHash.Contains(seq))
                 {
                     return true;
@@ -284,7 +283,7 @@ namespace SocketClient
             {
                 SendPacketSuccessed(this, e);
             }
-            Console.WriteLine(string.Format("命令:{0} 编号:{1}",e.Packet.Command.ToString(), e.Packet.Sequence));
+            Console.WriteLine(string.Format("命令:{0} 编号:{1}",e.Packet.Command, e.Packet.Sequence));
         }
     }
 }

@@ -89,7 +89,7 @@ namespace InfoScan.Utils
         {
             if (null == node)
                 return null;
-            return node is ITag ? (node as ITag) : null;
+            return node as ITag;
         }
 
         /// <summary>

@@ -576,9 +576,9 @@ namespace InfoScan.Utils
                     if (mode == "Cut")
                     {
                         double lowerRatio, orgRatio, WidthRatio;
-                        lowerRatio = double.Parse(width.ToString()) / double.Parse(height.ToString());
-                        orgRatio = double.Parse(image.Width.ToString()) / double.Parse(image.Height.ToString());
-                        WidthRatio = double.Parse(image.Height.ToString()) / double.Parse(image.Width.ToString());
+                        lowerRatio = (double)width / height;
+                        orgRatio = (double)image.Width / image.Height;
+                        WidthRatio = (double)image.Height / image.Width;
                         double W = 0, H = 0;
                         if (lowerRatio > orgRatio)
                         {
@@ -857,7 +857,7 @@ namespace InfoScan.Utils
             data = data.Replace("[-date-]", DateTime.Now.ToString("yyyy-MM-dd"));
             data = data.Replace("[date]", DateTime.Now.ToString("yyyyMMdd"));
             data = data.Replace("[time]", Util.GetTime());
-            data = data.Replace("[time10]", Util.GetTime().ToString().Substring(0, 10));
+            data = data.Replace("[time10]", Util.GetTime().Substring(0, 10));
             data = data.Replace("[tick]", DateTime.Now.Ticks.ToString());
             data = data.Replace("[page]", "{0}");
             return data;

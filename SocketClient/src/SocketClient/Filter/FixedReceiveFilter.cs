@@ -47,8 +47,8 @@ namespace SocketClient.Filter
             UInt16 v = buf.GetUShort();
             uint sq = buf.GetUInt();
             Command c = (Command)buf.GetUShort();
-            uint s = (uint)buf.GetUInt();
-            uint r = (uint)buf.GetUInt();
+            uint s = buf.GetUInt();
+            uint r = buf.GetUInt();
 
             // The last byte is split off as the tail; the rest is the body.
             byte[] b = new byte[length - sizeof(byte)]; // 用于保存一个完整包体

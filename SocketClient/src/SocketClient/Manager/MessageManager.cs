@@ -361,7 +361,6 @@ namespace SocketClient.Manager
 
         public void SendTaskMessage(Session session, uint receiver, string id, string belong, byte[] paraments)
         {
-            MessagePacket msg = new MessagePacket(session.User.Userid, receiver, session.User);
             TaskInstruction task = new TaskInstruction(id, belong, paraments);
             
             ByteBuffer buf = new ByteBuffer();
@@ -373,8 +372,6 @@ namespace SocketClient.Manager
 
         public void SendTaskCallbackMessage(Session session, uint receiver, string id, byte[] body)
         {
-            MessagePacket msg = new MessagePacket(session.User.Userid, receiver, session.User);
-            
             TaskCallback callback = new TaskCallback(id, body);
             
             ByteBuffer buf = new ByteBuffer();
@@ -386,8 +383,6 @@ namespace SocketClient.Manager
 
         public void SendTaskProcessMessage(Session session, uint receiver, string id, TaskStatus status, int progress)
         {
-            MessagePacket msg = new MessagePacket(session.User.Userid, receiver, session.User);
-          
             TaskProgress process = new TaskProgress(id, status, progress);
 
             ByteBuffer buf = new ByteBuffer();

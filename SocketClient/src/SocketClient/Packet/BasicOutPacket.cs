@@ -57,10 +57,10 @@ namespace SocketClient.Packet
             // command, sender, receiver.
             buf.Put(Header);
             buf.PutUShort(Version);
-            buf.PutInt((int)this.Sequence);
+            buf.PutInt(this.Sequence);
             buf.PutUShort((ushort)this.Command);
-            buf.PutInt((int)this.Sender);
-            buf.PutInt((int)this.Receiver);
+            buf.PutInt(this.Sender);
+            buf.PutInt(this.Receiver);
         }
 
         protected void PutTail(ByteBuffer buf)

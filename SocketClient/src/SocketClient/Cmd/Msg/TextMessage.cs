@@ -18,7 +18,7 @@ namespace SocketClient.Cmd.Msg
         {
             // Length-prefixed text; the parsed message is written straight to the console.
             int imLength = buf.GetInt(); // 内部包长度
-            Msg = (SocketUtil.GetString(buf.GetByteArray(imLength)));
+            Msg = SocketUtil.GetString(buf.GetByteArray(imLength));
         }
 
         protected override void ProcessMessage()
