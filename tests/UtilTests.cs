@@ -96,9 +96,9 @@ namespace InfoScan.Tests
         }
 
         [Fact]
-        public void Hash2ReadsEveryCharacter()
+        public void APHashReadsEveryCharacter()
         {
-            Assert.NotEqual(HashCode.Hash2("abcd"), HashCode.Hash2("abce"));
+            Assert.NotEqual(HashCode.APHash("abcd"), HashCode.APHash("abce"));
         }
 
         [Fact]

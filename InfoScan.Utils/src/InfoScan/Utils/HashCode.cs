@@ -4,7 +4,7 @@ namespace InfoScan.Utils
 {
     static class HashCode
     {
-        public static int Hash1(string str)
+        public static int BKDRHash(string str)
         {
             // Polynomial hash with multiplier 131; overflow wraps and the mask keeps the result
             // non-negative. Example: "ab" gives 97*131+98 = 12805. An empty string gives 0, and a
@@ -22,7 +22,7 @@ namespace InfoScan.Utils
             return i & 0x7FFFFFFF;
         }
 
-        public static int Hash2(string str)
+        public static int APHash(string str)
         {
             int hash = 0, strLength, i;
             char[] intCharArr = str.ToCharArray();
@@ -43,7 +43,7 @@ namespace InfoScan.Utils
             return hash & 0x7FFFFFFF;
         }
 
-        public static int Hash3(string str)
+        public static int SDBMHash(string str)
         {
             int hash = 0;
             int strLength;
@@ -58,7 +58,7 @@ namespace InfoScan.Utils
             return hash & 0x7FFFFFFF;
         }
 
-        public static int Hash4(string str)
+        public static int RSHash(string str)
         {
             int Rotate = 378551;
             int Add = 63689;
@@ -77,7 +77,7 @@ namespace InfoScan.Utils
             return hash & 0x7FFFFFFF;
         }
 
-        public static int Hash5(string str)
+        public static int JSHash(string str)
         {
             int seed = 1315423911;
             int strLength;
@@ -92,13 +92,13 @@ namespace InfoScan.Utils
             return seed & 0x7FFFFFFF;
         }
 
-        public static int Hash6(string str)
+        public static int PJWHash(string str)
         {
             int intLength = 32;
             int ThreeQuarters = (intLength * 3) / 4;
-            int OneEight = intLength / 8;
+            int OneEighth = intLength / 8;
             // With 32 bits: shift 4, fold 24, and HighBits is the top nibble.
-            int HighBits = -1 << (intLength - OneEight);
+            int HighBits = -1 << (intLength - OneEighth);
             int hash = 0;
             int temp;
             int strLength;
@@ -106,7 +106,7 @@ namespace InfoScan.Utils
             strLength = intCharArr.Length;
             while (strLength > 0)
             {
-                hash = (hash << OneEight) + intCharArr[intCharArr.Length - strLength];
+                hash = (hash << OneEighth) + intCharArr[intCharArr.Length - strLength];
                 if ((temp = (hash & HighBits)) != 0)
                 {
                     // The top nibble is folded into the low bits and then cleared, so hash stays
@@ -118,7 +118,7 @@ namespace InfoScan.Utils
             return hash & 0x7FFFFFFF;
         }
 
-        public static int Hash7(string str)
+        public static int ELFHash(string str)
         {
             int hash = 0;
             int temp;
@@ -139,7 +139,7 @@ namespace InfoScan.Utils
             return hash & 0x7FFFFFFF;
         }
 
-        public static int Hash8(string str)
+        public static int DJBHash(string str)
         {
             int hash = 5381;
             int strLength;
