@@ -98,12 +98,12 @@ namespace InfoScan.Tests
         public void TaskProgressAndCallbackReachTheOtherUser()
         {
             var progress = Wait<MessageEventArgs<TaskMessage>>(h => bob.MessageManager.ReceiveTaskProgress += h,
-                () => alice.MessageManager.SendTaskProcessMessage(alice, bob.User.Userid, "task-1", TaskStatus.Running, 42));
+                () => alice.MessageManager.SendTaskProgressMessage(alice, bob.User.Userid, "task-1", TaskStatus.Running, 42));
             Assert.Equal("task-1", progress.InMessage.Progress.Id);
             Assert.Equal(TaskStatus.Running, progress.InMessage.Progress.Status);
             Assert.Equal(42, progress.InMessage.Progress.Progress);
 
-            var callback = Wait<MessageEventArgs<TaskMessage>>(h => bob.MessageManager.ReceiverTaskCallback += h,
+            var callback = Wait<MessageEventArgs<TaskMessage>>(h => bob.MessageManager.ReceiveTaskCallback += h,
                 () => alice.MessageManager.SendTaskCallbackMessage(alice, bob.User.Userid, "task-2", new byte[] { 5, 6 }));
             Assert.Equal("task-2", callback.InMessage.Callback.Id);
             Assert.Equal(new byte[] { 5, 6 }, callback.InMessage.Callback.Body);
@@ -119,7 +119,7 @@ namespace InfoScan.Tests
             Assert.Equal(alice.User.Userid, info.Packet.Users.Single().Userid);
 
             StatusEventArgs result;
-            var status = Wait<PacketEventArgs<UserReplyPacket>>(h => alice.UserManager.ReceivUserStatusCompleted += (s, e) => { if (e.Packet.Users[0].Username == "carol") h(s, e); }, () => SocketTests.Login(server, "carol", "pc", out result));
+            var status = Wait<PacketEventArgs<UserReplyPacket>>(h => alice.UserManager.ReceiveUserStatusCompleted += (s, e) => { if (e.Packet.Users[0].Username == "carol") h(s, e); }, () => SocketTests.Login(server, "carol", "pc", out result));
             Assert.Equal("carol", status.Packet.Users.Single().Username);
             Assert.Equal(UserStatus.Online, status.Packet.Users.Single().UserStatus);
         }

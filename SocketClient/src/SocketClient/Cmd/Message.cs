@@ -13,7 +13,7 @@ namespace SocketClient.Cmd
         protected override void ProcessPacketArrived(Session session, BasicInPacket inPacket)
         {
             MessageReplyPacket packet = inPacket as MessageReplyPacket;
-            session.MessageManager.OnReceiverMessage(new PacketEventArgs<MessageReplyPacket>(packet));
+            session.MessageManager.OnReceiveMessage(new PacketEventArgs<MessageReplyPacket>(packet));
 
             ByteBuffer buf = new ByteBuffer(packet.MessageBody ?? new byte[0]);
             MessageType type = buf.Remaining >= 2 ? (MessageType)buf.GetUShort() : MessageType.Receipt;

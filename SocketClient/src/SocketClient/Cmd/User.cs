@@ -22,7 +22,7 @@ namespace SocketClient.Cmd
                     session.UserManager.OnReceiveUserInfoCompleted(e);
                     break;
                 case UserCommand.UserStatus:
-                    session.UserManager.OnReceivUserStatusCompleted(e);
+                    session.UserManager.OnReceiveUserStatusCompleted(e);
                     break;
             }
         }

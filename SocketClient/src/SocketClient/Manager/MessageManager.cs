@@ -19,15 +19,15 @@ namespace SocketClient.Manager
                 this.ReceiveTaskProgress(this, e);
         }
 
-        public event EventHandler<MessageEventArgs<TaskMessage>> ReceiverTaskCallback;
-        internal void OnReceiverTaskCallback(MessageEventArgs<TaskMessage> e)
+        public event EventHandler<MessageEventArgs<TaskMessage>> ReceiveTaskCallback;
+        internal void OnReceiveTaskCallback(MessageEventArgs<TaskMessage> e)
         {
-            if (this.ReceiverTaskCallback != null)
-                this.ReceiverTaskCallback(this, e);
+            if (this.ReceiveTaskCallback != null)
+                this.ReceiveTaskCallback(this, e);
         }
         
 		public event EventHandler<PacketEventArgs<MessageReplyPacket>> ReceiveMessage;
-        internal void OnReceiverMessage(PacketEventArgs<MessageReplyPacket> e)
+        internal void OnReceiveMessage(PacketEventArgs<MessageReplyPacket> e)
         {
             if (this.ReceiveMessage != null)
                 this.ReceiveMessage(this, e); 
@@ -381,14 +381,14 @@ namespace SocketClient.Manager
             this.SendMessage(receiver, session, buf.ToByteArray());
         }
 
-        public void SendTaskProcessMessage(Session session, uint receiver, string id, TaskStatus status, int progress)
+        public void SendTaskProgressMessage(Session session, uint receiver, string id, TaskStatus status, int progress)
         {
-            TaskProgress process = new TaskProgress(id, status, progress);
+            TaskProgress taskProgress = new TaskProgress(id, status, progress);
 
             ByteBuffer buf = new ByteBuffer();
             buf.PutUShort((ushort)MessageType.Task);
             buf.Put((byte)TaskCommand.Progress);
-            process.PutBody(buf);
+            taskProgress.PutBody(buf);
             this.SendMessage(receiver, session, buf.ToByteArray());
         }
 

@@ -15,17 +15,17 @@ namespace SocketClient.Manager
         //客户端->服务端
         public void LoadUserList(Session session)
         {
-            var upp=new UserPacket(session.User);
-            upp.UserCommand = UserCommand.UserList;
-            session.SendPacket(upp);
+            var packet = new UserPacket(session.User);
+            packet.UserCommand = UserCommand.UserList;
+            session.SendPacket(packet);
         }
 
 
         public void LoadUserInfo(Session session)
         {
-            var upp = new UserPacket(session.User);
-            upp.UserCommand = UserCommand.UserInfo;
-            session.SendPacket(upp);
+            var packet = new UserPacket(session.User);
+            packet.UserCommand = UserCommand.UserInfo;
+            session.SendPacket(packet);
         }
         public event EventHandler<PacketEventArgs<UserReplyPacket>> ReceiveUserListCompleted;
         internal void OnReceiveUserListCompleted(PacketEventArgs<UserReplyPacket> e)
@@ -46,12 +46,12 @@ namespace SocketClient.Manager
             }
         }
 
-        public event EventHandler<PacketEventArgs<UserReplyPacket>> ReceivUserStatusCompleted;
-        internal void OnReceivUserStatusCompleted(PacketEventArgs<UserReplyPacket> e)
+        public event EventHandler<PacketEventArgs<UserReplyPacket>> ReceiveUserStatusCompleted;
+        internal void OnReceiveUserStatusCompleted(PacketEventArgs<UserReplyPacket> e)
         {
-            if (ReceivUserStatusCompleted != null)
+            if (ReceiveUserStatusCompleted != null)
             {
-                ReceivUserStatusCompleted(this, e);
+                ReceiveUserStatusCompleted(this, e);
             }
         }
     }

@@ -49,7 +49,7 @@ namespace SocketClient.Cmd.Msg
                     ThreadPool.QueueUserWorkItem(state => RunInstruction());
                     break;
                 case TaskCommand.Callback:
-                    Session.MessageManager.OnReceiverTaskCallback(new MessageEventArgs<TaskMessage>(this));
+                    Session.MessageManager.OnReceiveTaskCallback(new MessageEventArgs<TaskMessage>(this));
                     break;
                 case TaskCommand.Progress:
                     Session.MessageManager.OnReceiveTaskProgress(new MessageEventArgs<TaskMessage>(this));
@@ -69,7 +69,7 @@ namespace SocketClient.Cmd.Msg
             {
                 Type type = Type.GetType(Instruction.Belong, true);
                 BasicTask task = (BasicTask)Activator.CreateInstance(type, id, Instruction.Paraments);
-                task.TaskProgressCallback += (sender, e) => Session.MessageManager.SendTaskProcessMessage(Session, receiver, e.TaskId, TaskStatus.Running, e.Progress);
+                task.TaskProgressCallback += (sender, e) => Session.MessageManager.SendTaskProgressMessage(Session, receiver, e.TaskId, TaskStatus.Running, e.Progress);
                 task.SyncTask();
             }
             catch (Exception e)
@@ -77,7 +77,7 @@ namespace SocketClient.Cmd.Msg
                 Console.WriteLine("任务{0}失败: {1}", id, e.Message);
                 status = TaskStatus.Failed;
             }
-            Session.MessageManager.SendTaskProcessMessage(Session, receiver, id, status, status == TaskStatus.Finished ? 100 : 0);
+            Session.MessageManager.SendTaskProgressMessage(Session, receiver, id, status, status == TaskStatus.Finished ? 100 : 0);
         }
     }
 }
