@@ -58,8 +58,8 @@ namespace CollectTask
             double progress = (e.HtmlEntity.SectionIndex - 1 + (double)e.HtmlEntity.CurrentProgress / e.HtmlEntity.TotalProgress) / e.HtmlEntity.SectionTotal;
             // Rounds to a whole percentage; casting NaN to int gives an unspecified value rather
             // than throwing.
-            int tempProgress = (int)Math.Round(progress * 100);
-            this.OnTaskProgressCallback(new SocketTask.Event.TaskProgressEventArgs(this.TaskId, tempProgress));
+            int percent = (int)Math.Round(progress * 100);
+            this.OnTaskProgressCallback(new SocketTask.Event.TaskProgressEventArgs(this.TaskId, percent));
         }
         /// <summary>
         /// 保存采集结果
@@ -83,7 +83,7 @@ namespace CollectTask
         /// </summary>
         private BaseClient CreateCollect(string sitetype, string sitename, string username, string userpwd, string siteencoding, string loginNamespace, bool isNeedLogin)
         {
-            BaseClient tempCollect = null;
+            BaseClient collectClient = null;
             try
             { 
                 var assembly = System.Reflection.Assembly.Load("InfoScan.Collect");
@@ -95,26 +95,26 @@ namespace CollectTask
                         // Microblog collection always forces login on, whatever the job
                         // description says.
                         user.IsNeedLogin = true;
-                        tempCollect = new MicroClient(user);
+                        collectClient = new MicroClient(user);
                         break;
                     case "论坛":
-                        tempCollect = new BbsClient(user);
+                        collectClient = new BbsClient(user);
                         break;
                     case "博客":
-                        tempCollect = new BlogClient(user);
+                        collectClient = new BlogClient(user);
                         break;
                     case "新闻":
-                        tempCollect = new NewsClient(user);
+                        collectClient = new NewsClient(user);
                         break;
                     // This site kind is recognised but creates no collector, so the method returns
                     // null and nothing is collected.
                     case "贴吧":
                         break;
                     case "搜索":
-                        tempCollect = new SearchClient(user);
+                        collectClient = new SearchClient(user);
                         break;
                     case "视频":
-                        tempCollect = new VideoClient(user);
+                        collectClient = new VideoClient(user);
                         break;
                 }
             }
@@ -122,7 +122,7 @@ namespace CollectTask
                 // A collector that cannot be made fails the task instead of ending it silently.
                 throw;
             }
-            return tempCollect;
+            return collectClient;
         }
     }
 

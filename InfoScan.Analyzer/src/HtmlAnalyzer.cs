@@ -12,7 +12,7 @@ namespace InfoScan.Analyzer
         /// <summary>
         /// 解析方法标志，如果true表示就按节点模式解析，false表示按列表解析
         /// </summary>
-        private bool _Methond;
+        private bool _Method;
         /// <summary>
         /// 构造
         /// </summary>
@@ -22,15 +22,15 @@ namespace InfoScan.Analyzer
         public HtmlAnalyzer(string siteType, string siteName, string html)
             : base(siteType, siteName, html)
         {
-            this.Methond = true;
+            this.Method = true;
         }
         /// <summary>
         /// 解析方法
         /// </summary>
-        public bool Methond
+        public bool Method
         {
-            get {return _Methond; }
-            set { _Methond = value; }
+            get {return _Method; }
+            set { _Method = value; }
         }
         /// <summary>
         /// 解析方法
@@ -38,12 +38,12 @@ namespace InfoScan.Analyzer
         /// <param name="config"></param>
         public override void Analyzer(AnalyzerConfig config)
         {
-            Regex rr = null;
-            Regex tr = null;
+            Regex resultRegex = null;
+            Regex threadRegex = null;
             try
             {
-                rr = new Regex(config.ResultRegex);
-                tr = new Regex(config.ThreadRegex);
+                resultRegex = new Regex(config.ResultRegex);
+                threadRegex = new Regex(config.ThreadRegex);
             }
             catch (System.Exception e)
             {
@@ -52,10 +52,10 @@ namespace InfoScan.Analyzer
            
             // Only the first match of the result pattern is searched, so entries outside that area
             // are skipped.
-            string resultText = rr.Match(this.Message).Value;
+            string resultText = resultRegex.Match(this.Message).Value;
             // Each entry match becomes one page, holding the configured fields in list order, then
             // Message, then the two source columns.
-            foreach (Match m in tr.Matches(resultText))
+            foreach (Match m in threadRegex.Matches(resultText))
             {
                 //对每个列
                 Page Page = ParseMessage(m.Value, config.ColList);
@@ -69,11 +69,11 @@ namespace InfoScan.Analyzer
                 Page.ColList.Add(ColSourceType);
 
                 //追加SoruceName列
-                Col ColSoruceName = new Col();
-                ColSoruceName.Name = "SoruceName";
-                ColSoruceName.Value = this.SiteName;
-                ColSoruceName.ColType = ColType.Public;
-                Page.ColList.Add(ColSoruceName);
+                Col ColSourceName = new Col();
+                ColSourceName.Name = "SoruceName";
+                ColSourceName.Value = this.SiteName;
+                ColSourceName.ColType = ColType.Public;
+                Page.ColList.Add(ColSourceName);
 
                 this.PageList.Add(Page);
             }
@@ -90,12 +90,12 @@ namespace InfoScan.Analyzer
             try
             {
                 //列表
-                Regex rf = null;
+                Regex colRegex = null;
                 foreach (ColConfig c in colList)
                 {
-                    rf = new Regex(c.ColRegex);
+                    colRegex = new Regex(c.ColRegex);
                     // Only the first match per field is used; no match gives an empty value.
-                    string ColValue = rf.Match(message).Groups["value"].Value;
+                    string ColValue = colRegex.Match(message).Groups["value"].Value;
                     switch (c.ColName)
                     {
                         case "Date":

@@ -62,9 +62,9 @@ public class HttpHelper
     private string username = String.Empty;
     private string password = String.Empty;
     /// <summary>
-    /// Used as the per-host connection limit in GetStream, not as a retry count.
+    /// The per-host connection limit GetStream sets.
     /// </summary>
-    private int maxTry = 300;
+    private int connectionLimit = 300;
     /// <summary>
     /// http请求超时
     /// </summary>
@@ -543,9 +543,9 @@ public class HttpHelper
             hwr.CookieContainer = cookieContainer;
             hwr.ContentType = contentType;
             // The connection limit is set on the ServicePoint shared by every request to this
-            // host. It raises how many downloads to that host may run at once to maxTry, which is
+            // host. It raises how many downloads to that host may run at once to connectionLimit, which is
             // 300.
-            hwr.ServicePoint.ConnectionLimit = maxTry;
+            hwr.ServicePoint.ConnectionLimit = connectionLimit;
             hwr.Accept = accept;
             hwr.UserAgent = userAgent;
             hwr.Method = "GET";
@@ -589,7 +589,7 @@ public class HttpHelper
             hwr.CookieContainer = cookieContainer;
             hwr.ContentType = contentType;
             hwr.Referer = referer;
-            hwr.ServicePoint.ConnectionLimit = maxTry;
+            hwr.ServicePoint.ConnectionLimit = connectionLimit;
             hwr.Accept = accept;
             hwr.UserAgent = userAgent;
             hwr.Method = "GET";

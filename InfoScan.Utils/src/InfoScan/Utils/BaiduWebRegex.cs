@@ -68,10 +68,10 @@ namespace InfoScan.Utils
             // pid comes from the query string and cid from the fragment of the same link.
             subjectRegex = new Regex("<a class=\"bluelink\" href=\"/p/\\d+.pid=(?<pid>\\d+)&cid=\\d+#(?<cid>\\d+)\"[^>]*?>(?<subject>[\\s\\S]+?)</a>");
             contentRegex = new Regex("<div class=\"p_content\">(?<msg>[\\s\\S]+?)</div>");
-            aurhorRegex = new Regex("作者：[\\s\\S]*?<font class=\"p_violet\">(?<author>[\\s\\S]+?)</font>[\\s\\S]*?<font class=\"p_green\">(?<date>[\\s\\S]+?)</font>");
+            authorRegex = new Regex("作者：[\\s\\S]*?<font class=\"p_violet\">(?<author>[\\s\\S]+?)</font>[\\s\\S]*?<font class=\"p_green\">(?<date>[\\s\\S]+?)</font>");
         }
 
-        public static Regex resultRegex, threadRegex, subjectRegex, contentRegex, aurhorRegex, dateRegex;
+        public static Regex resultRegex, threadRegex, subjectRegex, contentRegex, authorRegex, dateRegex;
     }
    
     /// <summary>

@@ -43,19 +43,19 @@ namespace SocketClient.Filter
         protected override Request ResolveRequestInfo(ArraySegment<byte> header, byte[] bodyBuffer, int offset, int length)
         {
             ByteBuffer buf = new ByteBuffer(header.Array);
-            byte h = buf.Get();
-            UInt16 v = buf.GetUShort();
-            uint sq = buf.GetUInt();
-            Command c = (Command)buf.GetUShort();
-            uint s = buf.GetUInt();
-            uint r = buf.GetUInt();
+            byte head = buf.Get();
+            UInt16 version = buf.GetUShort();
+            uint sequence = buf.GetUInt();
+            Command command = (Command)buf.GetUShort();
+            uint sender = buf.GetUInt();
+            uint receiver = buf.GetUInt();
 
             // The last byte is split off as the tail; the rest is the body.
-            byte[] b = new byte[length - sizeof(byte)]; // 用于保存一个完整包体
-            Array.Copy(bodyBuffer, offset, b, 0, b.Length);
-            byte t = bodyBuffer[offset + length - sizeof(byte)]; // desc 每个包体也包括包尾
+            byte[] body = new byte[length - sizeof(byte)]; // 用于保存一个完整包体
+            Array.Copy(bodyBuffer, offset, body, 0, body.Length);
+            byte tail = bodyBuffer[offset + length - sizeof(byte)]; // desc 每个包体也包括包尾
 
-            return new Request(h, v, sq, c, s, r, b, t);
+            return new Request(head, version, sequence, command, sender, receiver, body, tail);
         }
     }
 }

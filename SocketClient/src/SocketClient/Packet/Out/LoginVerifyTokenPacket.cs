@@ -68,7 +68,7 @@ namespace SocketClient.Packet.Out
         private void GetResponseBody(ByteBuffer buf)
         {
             // 服务端
-            // VerifyTockenKey	[binary]	16字节	
+            // VerifyTokenKey	[binary]	16字节	
          
             buf.Put(User.ServerVerifyTokenKey);
 
@@ -79,23 +79,23 @@ namespace SocketClient.Packet.Out
             buf.Put(User.LoginDate);
             buf.Put(User.LoginIp);
 
-            // VerifyTockenToken	[length][binary]	变长	
+            // VerifyTokenToken	[length][binary]	变长	
             buf.PutInt(User.ServerVerifyTokenToken.Length);
             buf.Put(User.ServerVerifyTokenToken);
-            // VerifyTockenKey2	    [binary]	16字节	
+            // VerifyTokenKey2	    [binary]	16字节	
             buf.Put(User.ServerVerifyTokenKey2);
 
-            // VerifyTockenToken2	[length][binary]	变长	
+            // VerifyTokenToken2	[length][binary]	变长	
             buf.PutInt(User.ServerVerifyTokenToken2.Length);
             buf.Put(User.ServerVerifyTokenToken2);
 
-            // VerifyTockenKey3	    [binary]	16字节	
+            // VerifyTokenKey3	    [binary]	16字节	
             buf.Put(User.ServerVerifyTokenKey3);
 
             // date	                [binary]	8字节	
             buf.Put(User.LoginDate);
 
-            // VerifyTockenToken3	[length][binary]	变长	
+            // VerifyTokenToken3	[length][binary]	变长	
             buf.PutInt(User.ServerVerifyTokenToken3.Length);
             buf.Put(User.ServerVerifyTokenToken3);
 
