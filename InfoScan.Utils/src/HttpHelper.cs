@@ -543,8 +543,8 @@ public class HttpHelper
             hwr.CookieContainer = cookieContainer;
             hwr.ContentType = contentType;
             // The connection limit is set on the ServicePoint shared by every request to this
-            // host. It raises how many downloads to that host may run at once to connectionLimit, which is
-            // 300.
+            // host. It raises how many downloads to that host may run at once to connectionLimit,
+            // which is 300.
             hwr.ServicePoint.ConnectionLimit = connectionLimit;
             hwr.Accept = accept;
             hwr.UserAgent = userAgent;
